@@ -161,7 +161,7 @@ public class BusMissionItem : MissionItem {
 					 
 					BusMissionManage.single.FreshNowMission();
 					
-					if(ModeInfo.GetSington().gameMode == ModeInfo.GameMode.BusGame){
+					if(ModeInfo.GetSington().gameMode == NowGameMode.SandBoxMode){
 						SaveCarPosition();
 					}
 					

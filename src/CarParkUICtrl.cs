@@ -46,7 +46,7 @@ public class CarParkUICtrl : MonoBehaviour
     public MapSelectUIControl missionUiControl;
     public Transform sceneSelectPanel;
 
-    public milaTor.Widget.WidgetManager widgetManager;
+    public eeGames.Widget.WidgetManager widgetManager;
 
     public UnityStandardAssets.ImageEffects.Blur blurEffect;
 
@@ -221,8 +221,8 @@ public class CarParkUICtrl : MonoBehaviour
 	//初始化游戏开始 目前修改关卡逻辑调用这个.
     public void StartGame()
     {
-        // Only Business mode runs any flow here; other modes leave the scene as it is.
-        if (ModeInfo.GetSington().gameMode == GameMode.Business)
+        // Only sandbox mode runs any flow here; other modes leave the scene as it is.
+        if (ModeInfo.GetSington().gameMode == NowGameMode.SandBoxMode)
         {
             //先显示第一个车站
             if (BusMissionManage.single.nowMissionState==MissionState.PreStart)

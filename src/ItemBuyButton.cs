@@ -110,7 +110,7 @@ public class ItemBuyButton : MonoBehaviour {
     }
     void GoShop()
     {        
-        GameWindowInterface.OpenWindow(GameWindow.Shop);
+        WidgetManager.Instance.Push(WidgetName.ShopPanle);
     }
 
     void SetLock()

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using GameDataEditor;
 using eeGames.Widget;
-using AnimationOrTween;
 
 public class LevelAndScenePanelControl : SDKComponent {
 	

@@ -1,0 +1,8 @@
+namespace GameDataEditor
+{
+    public class GDEUnlockTypeData
+    {
+        public string Key { get; }
+        public GDEUnlockTypeData(string key) { Key = key; }
+    }
+}

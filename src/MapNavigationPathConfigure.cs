@@ -1,0 +1,12 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class MapNavigationPathConfigure
+{
+    public MiniMap map;
+    public GameObject straightItem;
+    public GameObject dotItem;
+    // map units per world unit
+    public float scale = 1f;
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+
+// The in-game mini map: places the bus marker at the bus's map point (world x/z scaled, plus centeroffset).
+public class MiniMap : MonoBehaviour
+{
+    public Vector2 centeroffset;
+    public float scale = 1;
+    public RectTransform busMarker;
+    public Transform target;
+
+    public Vector2 MapPoint(Vector3 position)
+    {
+        return new Vector2(position.x, position.z) * scale + centeroffset;
+    }
+
+    void LateUpdate()
+    {
+        if (target == null && CarParkGameRule.single != null && CarParkGameRule.single.userCar != null)
+            target = CarParkGameRule.single.userCar.transform;
+        if (target != null)
+            busMarker.anchoredPosition = MapPoint(target.position);
+    }
+}

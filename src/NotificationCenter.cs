@@ -1,0 +1,60 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class NotificationCenter
+{
+    public class Notification
+    {
+        public Component sender;
+        public string name;
+        public object data;
+
+        public Notification(Component aSender, string aName, object aData)
+        {
+            sender = aSender;
+            name = aName;
+            data = aData;
+        }
+    }
+
+    static NotificationCenter defaultCenter;
+    Dictionary<string, List<Component>> observers = new Dictionary<string, List<Component>>();
+
+    public static NotificationCenter DefaultCenter
+    {
+        get
+        {
+            if (defaultCenter == null)
+                defaultCenter = new NotificationCenter();
+            return defaultCenter;
+        }
+    }
+
+    public void AddObserver(Component observer, string name)
+    {
+        List<Component> list;
+        if (!observers.TryGetValue(name, out list))
+            observers[name] = list = new List<Component>();
+        if (!list.Contains(observer))
+            list.Add(observer);
+    }
+
+    public void RemoveObserver(Component observer, string name)
+    {
+        List<Component> list;
+        if (observers.TryGetValue(name, out list))
+            list.Remove(observer);
+    }
+
+    public void PostNotification(Component aSender, string aName, object aData = null)
+    {
+        List<Component> list;
+        if (!observers.TryGetValue(aName, out list))
+            return;
+        list.RemoveAll(o => o == null);
+        Notification note = new Notification(aSender, aName, aData);
+        foreach (Component observer in list.ToArray())
+            if (observer != null)
+                observer.SendMessage(aName, note);
+    }
+}

@@ -1,0 +1,1 @@
+public enum NowGameMode { FreeMode, LevelMode, SandBoxMode }

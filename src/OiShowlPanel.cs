@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class OiShowlPanel : MonoBehaviour
+{
+    public GameObject showPanel;
+
+    public void destroyOilShowPanel()
+    {
+        if (showPanel != null)
+            Destroy(showPanel);
+    }
+}

@@ -1,0 +1,4 @@
+public class PaintItemControl : ItemControlBase
+{
+    protected override CarItemsView.ItemType Type { get { return CarItemsView.ItemType.paint; } }
+}

@@ -1,0 +1,4 @@
+public class TargetNavigation
+{
+    public MapNavigation mapNavigation;
+}

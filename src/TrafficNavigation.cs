@@ -1,0 +1,72 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class TrafficNavigation : MonoBehaviour
+{
+    static TrafficNavigation instance;
+    public List<TargetNavigation> targetNavigationList = new List<TargetNavigation>();
+    public MapNavigationPathConfigure mapNavigationPathConfigure = new MapNavigationPathConfigure();
+
+    void Awake()
+    {
+        instance = this;
+    }
+
+    public static TrafficNavigation GetInstance()
+    {
+        return instance;
+    }
+
+    // the route: from, the road points between the ones nearest to from and to, to; a dot at each, a line between
+    public void AddNavigation(Transform from, Transform to, NavigationOption option)
+    {
+        Transform road = CarParkGameRule.single.trafficSystem.transform;
+        int a = Nearest(road, from.position), b = Nearest(road, to.position);
+        List<Vector3> path = new List<Vector3> { from.position };
+        for (int i = a; ; i += Math.Sign(b - a))
+        {
+            path.Add(road.GetChild(i).position);
+            if (i == b)
+                break;
+        }
+        path.Add(to.position);
+        MapNavigation nav = new MapNavigation();
+        for (int i = 0; i < path.Count; i++)
+        {
+            nav.dotItems.Add(Item(mapNavigationPathConfigure.dotItem, path[i], path[i]));
+            if (i > 0)
+                nav.straightItems.Add(Item(mapNavigationPathConfigure.straightItem, path[i - 1], path[i]));
+        }
+        targetNavigationList.Add(new TargetNavigation { mapNavigation = nav });
+    }
+
+    GameObject Item(GameObject prefab, Vector3 a, Vector3 b)
+    {
+        float s = mapNavigationPathConfigure.scale;
+        GameObject item = (GameObject)Instantiate(prefab);
+        item.transform.SetParent(mapNavigationPathConfigure.map.transform, false);
+        item.transform.localPosition = new Vector3(a.x + b.x, a.z + b.z, 0) * (s / 2);
+        item.transform.localRotation = Quaternion.Euler(new Vector3(0, 0, (float)(Math.Atan2(b.z - a.z, b.x - a.x) * 180 / Math.PI)));
+        item.transform.localScale = new Vector3(Mathf.Max(1, Vector3.Distance(a, b) * s), 1, 1);
+        item.SetActive(true);
+        return item;
+    }
+
+    static int Nearest(Transform road, Vector3 position)
+    {
+        int n = 0;
+        for (int i = 1; i < road.childCount; i++)
+        {
+            if (Vector3.Distance(road.GetChild(i).position, position) < Vector3.Distance(road.GetChild(n).position, position))
+                n = i;
+        }
+        return n;
+    }
+
+    public static void GetNearstPointTraffic(Vector3 position, out Vector3 point, out float distance)
+    {
+        point = CarParkGameRule.single.trafficSystem.transform.GetChild(Nearest(CarParkGameRule.single.trafficSystem.transform, position)).position;
+        distance = Vector3.Distance(point, position);
+    }
+}

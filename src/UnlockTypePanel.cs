@@ -1,0 +1,7 @@
+public class UnlockTypePanel
+{
+    public static string GetUsdPrice(string usd)
+    {
+        return "$" + usd;
+    }
+}

@@ -1,0 +1,4 @@
+public class WheelItemControl : ItemControlBase
+{
+    protected override CarItemsView.ItemType Type { get { return CarItemsView.ItemType.wheel; } }
+}
