@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using UnityEngine.UI;
 namespace UnityEngine;
 
 public sealed class GameObject : Object
@@ -44,14 +43,6 @@ public sealed class GameObject : Object
 	public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 	public Component AddComponent(Type type)
 	{
-		if (typeof(Graphic).IsAssignableFrom(type) && !(transform is RectTransform))
-		{
-			var o = transform;
-			var r = new RectTransform { go = this, localPosition = o.localPosition, localRotation = o.localRotation, localScale = o.localScale, p = o.p, ch = o.ch };
-			r.ch.ForEach(c => c.p = r);
-			if (r.p is object) r.p.ch[r.p.ch.IndexOf(o)] = r;
-			comps[comps.IndexOf(o)] = transform = r;
-		}
 		var n = (Component)Activator.CreateInstance(type, true);
 		n.go = this;
 		comps.Add(n);

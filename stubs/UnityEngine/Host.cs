@@ -55,26 +55,29 @@ public static class Host
 		Time.unscaledTime += frameTime;
 		var s = bs.Where(b => b.isOn).ToArray();
 		foreach (var b in s)
-			if (b.isOn && !b.started) Call(b, (b.started = true) ? "Start" : "");
+			if (b.isOn && !b.started)
+			{
+				b.started = true;
+				Call(b, "Start");
+			}
 		Each(s, "FixedUpdate");
 		Each(s, "Update");
 		foreach (var c in cos.ToArray())
-			if (c.b.dead) c.done = true;
-			else if (!c.done && c.f != Time.frameCount && (c.w == null || c.w.done) && Time.time >= c.until) Step(c);
+			if (!c.done && c.f != Time.frameCount && (c.w == null || c.w.done) && Time.time >= c.until - 1e-4f) Step(c);
 		cos.RemoveAll(c => c.done);
 		foreach (var i in invs.ToArray())
-			while (invs.Contains(i) && i.at <= Time.time)
+			while (invs.Contains(i) && i.at <= Time.time + 1e-4f)
 			{
 				i.at += i.r;
-				if (i.r <= 0 || i.b.dead) invs.Remove(i);
-				if (!i.b.dead && !Call(i.b, i.n))
-				{
-					Debug.LogError("Invoke: no method " + i.n);
-					invs.Remove(i);
-				}
+				if (i.r <= 0) invs.Remove(i);
+				if (!Call(i.b, i.n) && invs.Remove(i)) Debug.LogError("Invoke: no method " + i.n);
 			}
 		Each(s, "LateUpdate");
-		foreach (var d in dq.ToArray().Where(d => d.t <= Time.time)) Kill(dq.Remove(d) ? d.o : d.o);
+		foreach (var d in dq.ToArray().Where(d => d.t <= Time.time))
+		{
+			dq.Remove(d);
+			Kill(d.o);
+		}
 		InFrame = false;
 		var n = load;
 		load = null;
@@ -107,16 +110,26 @@ public static class Host
 	}
 
 	// Awake, OnEnable and OnDisable as the object's state asks; held back while a scene, prefab or copy is built.
-	internal static void Sync(Behaviour b, bool _ = false)
+	internal static void Sync(Behaviour b)
 	{
-		var g = b.gameObject;
 		if (b.dead || b.dying) return;
-		if (hold > 0 && !b.queued) pend.Add(b);
-		if (hold > 0 || g.prefab) { b.queued |= hold > 0; return; }
-		if (!b.awoken && g.activeInHierarchy && (b.awoken = true)) Call(b, "Awake");
+		if (hold > 0)
+		{
+			if (!b.queued) pend.Add(b);
+			b.queued = true;
+			return;
+		}
+		var g = b.gameObject;
+		if (g.prefab) return;
+		if (!b.awoken && g.activeInHierarchy)
+		{
+			b.awoken = true;
+			Call(b, "Awake");
+		}
 		bool on = !b.dying && g.activeInHierarchy && b.enabled;
 		if (on == b.isOn) return;
-		Call(b, (b.isOn = on) ? "OnEnable" : "OnDisable");
+		b.isOn = on;
+		Call(b, on ? "OnEnable" : "OnDisable");
 		if (!g.activeInHierarchy) Stop(b);
 	}
 	internal static void SyncTree(GameObject g)
@@ -131,8 +144,13 @@ public static class Host
 		pd += k;
 		try { a(); }
 		finally { hold--; pd -= k; }
-		for (; hold == 0 && pend.Count > 0; pend.RemoveAt(0))
-			Sync(pend[0], pend[0].queued = false);
+		while (hold == 0 && pend.Count > 0)
+		{
+			var b = pend[0];
+			pend.RemoveAt(0);
+			b.queued = false;
+			Sync(b);
+		}
 	}
 
 	internal static Coroutine Step(Coroutine c)
@@ -162,7 +180,11 @@ public static class Host
 		var cs = o is Component k ? new List<Component> { k } : gs.SelectMany(x => x.comps).ToList();
 		var bb = cs.OfType<Behaviour>().ToList();
 		bb.ForEach(b => b.dying = true);
-		bb.Where(b => b.isOn).ToList().ForEach(b => Call(b, (b.isOn = false) ? "" : "OnDisable"));
+		foreach (var b in bb.Where(b => b.isOn).ToList())
+		{
+			b.isOn = false;
+			Call(b, "OnDisable");
+		}
 		bb.Where(b => b.awoken).ToList().ForEach(b => Call(b, "OnDestroy"));
 		bb.ForEach(Stop);
 		cs.ForEach(c => c.dead = true);
@@ -172,6 +194,7 @@ public static class Host
 		o.dead = true;
 		objs.RemoveAll(x => x.dead);
 		bs.RemoveAll(x => x.dead);
+		invs.RemoveAll(i => i.b.dead);
 	}
 	internal static void DoLoad(string n)
 	{

@@ -66,7 +66,11 @@ public static class PlayerPrefs
 	}
 	static Dictionary<string, string> D => d ?? Load(null);
 	static string Get(string key, char type) => D.TryGetValue(key, out var v) && v[0] == type ? v.Substring(1) : null;
-	static void Set(string key, string v) => Save(D[key] = v);
+	static void Set(string key, string v)
+	{
+		D[key] = v;
+		Save();
+	}
 	public static int GetInt(string key) => GetInt(key, 0);
 	public static int GetInt(string key, int defaultValue) => Get(key, 'i') is string s ? int.Parse(s, I) : defaultValue;
 	public static float GetFloat(string key) => GetFloat(key, 0);
@@ -77,19 +81,30 @@ public static class PlayerPrefs
 	public static void SetFloat(string key, float value) => Set(key, "f" + value.ToString(I));
 	public static void SetString(string key, string value) => Set(key, "s" + value);
 	public static bool HasKey(string key) => D.ContainsKey(key);
-	public static void DeleteKey(string key) => Save(D.Remove(key));
-	public static void DeleteAll() => Save(d = new());
-	public static void Save() => Save(D);
-	static void Save(object _) => File.WriteAllText(file, JsonSerializer.Serialize(D, new JsonSerializerOptions { WriteIndented = true }));
+	public static void DeleteKey(string key)
+	{
+		D.Remove(key);
+		Save();
+	}
+	public static void DeleteAll()
+	{
+		D.Clear();
+		Save();
+	}
+	public static void Save()
+	{
+		var json = JsonSerializer.Serialize(D, new JsonSerializerOptions { WriteIndented = true });
+		File.WriteAllText(file, json);
+	}
 }
 
 public static class Debug
 {
-	public static void Log(object message, Object context = null) => Console.WriteLine(message ?? "Null");
-	public static void LogWarning(object message, Object context = null) => Log(message);
-	public static void LogError(object message, Object context = null) => Log(message);
-	public static void DrawRay(Vector3 start, Vector3 dir, Color color = default, float duration = 0) { }
-	public static void DrawLine(Vector3 start, Vector3 end, Color color = default, float duration = 0) { }
+	public static void Log(object message) => Console.WriteLine(message ?? "Null");
+	public static void LogWarning(object message) => Log(message);
+	public static void LogError(object message) => Log(message);
+	public static void DrawRay(Vector3 start, Vector3 dir, Color color = default) { }
+	public static void DrawLine(Vector3 start, Vector3 end, Color color = default) { }
 }
 
 public class Renderer : Component
