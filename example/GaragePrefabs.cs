@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public static class GaragePrefabs
+{
+    public static void Register()
+    {
+    }
+}

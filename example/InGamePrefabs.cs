@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public static class InGamePrefabs
+{
+    public static void Register()
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public static class InGameScene
+{
+    public static void Build()
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public static class SandboxPrefabs
+{
+    public static void Register()
+    {
+    }
+}
