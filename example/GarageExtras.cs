@@ -6,4 +6,8 @@ public static class GarageExtras
     public static void Build(Transform canvas)
     {
     }
+
+    public static void RegisterPrefabs()
+    {
+    }
 }

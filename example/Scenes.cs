@@ -14,5 +14,6 @@ public static class Scenes
         GaragePrefabs.Register();
         InGamePrefabs.Register();
         SandboxPrefabs.Register();
+        GarageExtras.RegisterPrefabs();
     }
 }

@@ -6,7 +6,6 @@ public class MiniMap : MonoBehaviour
     public Vector2 centeroffset;
     public float scale = 1;
     public RectTransform busMarker;
-    public Transform target;
 
     public Vector2 MapPoint(Vector3 position)
     {
@@ -15,9 +14,8 @@ public class MiniMap : MonoBehaviour
 
     void LateUpdate()
     {
-        if (target == null && CarParkGameRule.single != null && CarParkGameRule.single.userCar != null)
-            target = CarParkGameRule.single.userCar.transform;
-        if (target != null)
-            busMarker.anchoredPosition = MapPoint(target.position);
+        CarParkGameRule rule = CarParkGameRule.single;
+        if (rule != null && rule.userCar != null)
+            busMarker.anchoredPosition = MapPoint(rule.userCar.transform.position);
     }
 }

@@ -20,7 +20,6 @@ public class MissionItem : MonoBehaviour
 
     public virtual void MissionInit()
     {
-        name = nodeName;
     }
 
     public virtual void MissionStart()
