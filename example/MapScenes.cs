@@ -30,6 +30,6 @@ public static class MapScenes
     public static void City()
     {
         Kit.Begin();
-        Kit.Obj("TwoCityScene");
+        Kit.Add<CityScene>("TwoCityScene").dontDestoy = true;
     }
 }

@@ -213,9 +213,9 @@ public class CarParkGameRule : MonoBehaviour {
     }
 
     void Awake() {
+        single = this;
         MultiSceneManage.GetSingle().LoadScene(Main.Sington().GetUserData().nowScene);
         level = Main.Sington().GetUserData().nowlevel;
-        single = this;
         if (ModeInfo.GetSington().gameMode == NowGameMode.FreeMode || ModeInfo.GetSington().gameMode == NowGameMode.LevelMode) {
             //显示播放广告
             SDKManager.Instance().ShowInterstitialAds(SDKManager.InterstitialAdsType.InterstitialAd);
@@ -292,8 +292,8 @@ public class CarParkGameRule : MonoBehaviour {
         busRoadInfo = userCar.GetComponentInChildren<BusRoadInfo>();
 
         
-        if (ModeInfo.GetSington().gameMode == NowGameMode.SandBoxMode) {
-            // Sandbox mode always puts the bus at the position stored for the scene, which
+        if (ModeInfo.GetSington().gameMode != NowGameMode.LevelMode) {
+            // Sandbox and free mode always put the bus at the position stored for the scene, which
             // overrides both the bus prefab's spawn point and the level's start point.
             busInstance.transform.position = MultiSceneManage.GetSingle().nowScene.oldCarPosition();
             busInstance.transform.eulerAngles = MultiSceneManage.GetSingle().nowScene.oldCarAngle();
@@ -621,7 +621,7 @@ public class CarParkGameRule : MonoBehaviour {
 
     public void ExitSuiChangeCamera() {
         isInSuidao = false;
-        if (cameraList[nowCameraIndex] == firstCameraViewName) {
+        if (followCamera.nowFollowData.name == firstCameraViewName) {
             Debug.Log("enter");
             return;
         }
@@ -716,7 +716,8 @@ public class CarParkGameRule : MonoBehaviour {
             Main.Sington().GetNowLevelData(Main.Sington().GetUserData().nowlevel).nowStars = starNum;
         }
 
-        Main.Sington().GetNowLevelData(Main.Sington().GetUserData().nowlevel + 1).isunlock = true;
+        if (Main.Sington().GetUserData().nowlevel < Main.Sington().GetKeysBySchema("LevelData").Count)
+            Main.Sington().GetNowLevelData(Main.Sington().GetUserData().nowlevel + 1).isunlock = true;
 
         uiCtrl.SetWinInfo(bonue                                                                         //bonuscout,
             , (int)time * Main.Sington().GetNowLevelData(level).exmoney                                 //timecoutpunt,
@@ -732,9 +733,9 @@ public class CarParkGameRule : MonoBehaviour {
         });
         uiCtrl.SetGoodInfo(busRoadInfo.totalMissionPeopleCount * peopleRewardOnePeople
             , "x" + busRoadInfo.totalMissionPeopleCount.ToString() + ",x" + peopleRewardOnePeople);
-        // This value is what the rewarded video pays out a second time, and it leaves out the star
-        // bonus.
-        bonusReward = (int)time * Main.Sington().GetNowLevelData(level).exmoney + busRoadInfo.totalMissionPeopleCount * peopleRewardOnePeople;//二倍奖励
+        // This value is what the rewarded video pays out a second time: the passenger reward, as
+        // RewordText shows it.
+        bonusReward = busRoadInfo.totalMissionPeopleCount * peopleRewardOnePeople;//二倍奖励
     }
     [ContextMenu("ShowWinInfoMenu")]
     public void ShowWinInfoMenu() {
@@ -873,6 +874,7 @@ public class CarParkGameRule : MonoBehaviour {
     }
 
     public void OnNextLevel() {
+        TimeManager.scale = 1;
         Loading.LoadScene("Garage","Loading");
     }
 

@@ -36,6 +36,7 @@ public abstract class ItemControlBase : MonoBehaviour, IEnhancedScrollerDelegate
         CarItemsView v = (CarItemsView)s.GetCellView(cellPrefab);
         v._data = Items()[dataIndex];
         v.type = Type;
+        v.name = v._data.Key + "Cell";
         v.RefreshCellView();
         return v;
     }

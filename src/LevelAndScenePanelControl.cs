@@ -20,6 +20,7 @@ public class LevelAndScenePanelControl : SDKComponent {
 		// null.
 		_instance = this;
 		isShow = false;
+		SetLevelButtonState();
 	}
 	
 	[ContextMenu("Show")]

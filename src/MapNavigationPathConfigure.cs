@@ -7,6 +7,4 @@ public class MapNavigationPathConfigure
     public MiniMap map;
     public GameObject straightItem;
     public GameObject dotItem;
-    // map units per world unit
-    public float scale = 1f;
 }

@@ -50,8 +50,6 @@ public class MissionNode : MonoBehaviour
                 rule.uiCtrl.ToggleButton(rule.uiCtrl.closeDoorButton, true);
                 rule.closeDoorAction = () =>
                 {
-                    rule.openDoorAction = null;
-                    rule.closeDoorAction = null;
                     rule.ResetCamera();
                     Complete();
                     rule.CarControl = true;

@@ -8,13 +8,6 @@ public class NotificationCenter
         public Component sender;
         public string name;
         public object data;
-
-        public Notification(Component aSender, string aName, object aData)
-        {
-            sender = aSender;
-            name = aName;
-            data = aData;
-        }
     }
 
     static NotificationCenter defaultCenter;
@@ -52,9 +45,8 @@ public class NotificationCenter
         if (!observers.TryGetValue(aName, out list))
             return;
         list.RemoveAll(o => o == null);
-        Notification note = new Notification(aSender, aName, aData);
+        Notification note = new Notification { sender = aSender, name = aName, data = aData };
         foreach (Component observer in list.ToArray())
-            if (observer != null)
-                observer.SendMessage(aName, note);
+            observer.SendMessage(aName, note);
     }
 }

@@ -41,14 +41,16 @@ public class TrafficNavigation : MonoBehaviour
         targetNavigationList.Add(new TargetNavigation { mapNavigation = nav });
     }
 
+    // beside its template, on the mini map's points: a dot at a, a line from a to b
     GameObject Item(GameObject prefab, Vector3 a, Vector3 b)
     {
-        float s = mapNavigationPathConfigure.scale;
+        Vector2 pa = mapNavigationPathConfigure.map.MapPoint(a), d = mapNavigationPathConfigure.map.MapPoint(b) - pa;
         GameObject item = (GameObject)Instantiate(prefab);
-        item.transform.SetParent(mapNavigationPathConfigure.map.transform, false);
-        item.transform.localPosition = new Vector3(a.x + b.x, a.z + b.z, 0) * (s / 2);
-        item.transform.localRotation = Quaternion.Euler(new Vector3(0, 0, (float)(Math.Atan2(b.z - a.z, b.x - a.x) * 180 / Math.PI)));
-        item.transform.localScale = new Vector3(Mathf.Max(1, Vector3.Distance(a, b) * s), 1, 1);
+        RectTransform t = (RectTransform)item.transform;
+        t.SetParent(prefab.transform.parent, false);
+        t.anchoredPosition = pa + d * 0.5f;
+        t.localRotation = Quaternion.Euler(new Vector3(0, 0, (float)(Math.Atan2(d.y, d.x) * 180 / Math.PI)));
+        t.localScale = new Vector3(Mathf.Max(1, ((Vector3)d).magnitude), 1, 1);
         item.SetActive(true);
         return item;
     }

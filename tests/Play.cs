@@ -12,6 +12,7 @@ public static class Play
     public static string Start(params string[] commands)
     {
         prefs = Path.GetTempFileName();
+        File.Delete(prefs);
         CityScene.hasLoadCity = false;
         ExampleHost.Start(prefs);
         return Then(commands);
