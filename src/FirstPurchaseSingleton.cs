@@ -21,6 +21,9 @@ public class FirstPurchaseSingleton : MonoBehaviour
     public bool CheckButtonState()
     {
         bool open = !new GDEShopData(shopKey).unLockItem.bought;
+        // the pack just bought: its reward is the first car
+        if (!open && button.activeSelf && Garage.garage != null)
+            Garage.garage.firstPurchaseReward();
         button.SetActive(open);
         return open;
     }

@@ -21,8 +21,11 @@ public class MapSelectCreater : MonoBehaviour
         NotificationCenter.DefaultCenter.AddObserver(this, "createMissionMapNode");
     }
 
+    // only the sandbox level holds the stops
     void createMissionMapNode(NotificationCenter.Notification note)
     {
+        if (BusMissionManage.single == null)
+            return;
         List<MissionItem> missions = BusMissionManage.single.missions;
         for (int i = 0; i < missions.Count; i++)
         {

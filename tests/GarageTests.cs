@@ -33,35 +33,35 @@ public class GarageTests
 	[Fact]
 	public void DraggingTheCarScrollerShowsThatCar()
 	{
-		string o = Play.Start("drag BuyCarScroller 1", "show");
-		Assert.Equal(1, G.nowCar);
-		Assert.Equal(new[] { false, true, false }, G.carShows.Select(s => s.activeSelf));
+		string o = Play.Start("drag BuyCarScroller 2", "show");
+		Assert.Equal(2, G.nowCar);
+		Assert.Equal(new[] { false, false, true }, G.carShows.Select(s => s.activeSelf));
 		Assert.Equal(35 / 70f, G.speedLevel.value, 4);
 		Assert.Equal(55 / 70f, G.speedMaxLevel.value, 4);
 		Assert.Equal(50 / 60f, G.handlMaxLevel2.value, 4);
 		Assert.Contains("CarPrice: 3000\nCarRealPrice: 1.99\nUpgradePrice: 300\n", o);
 		Assert.True(On("CarLock") && On("BuyCoinButton") && On("RealMoneyButton") && On("UnlockAllButton"));
 		Assert.False(On("ClaimButton"));
-		Play.Then("drag BuyCarScroller 2", "wait 1");
+		Play.Then("drag BuyCarScroller 0", "wait 1");
 		Assert.True(On("ClaimButton") && On("OnlyMoney"));
 		Assert.False(On("BuyCoinButton") || On("RealMoneyButton"));
-		Play.Then("drag BuyCarScroller 0", "wait 1");
+		Play.Then("drag BuyCarScroller 1", "wait 1");
 		Assert.False(On("CarLock"));
 	}
 
 	[Fact]
 	public void BuyingACarTakesCoinsOrOffersTheShop()
 	{
-		string o = Play.Start("drag BuyCarScroller 1", "click BuyCoinButton", "show", "click InfoYes");
+		string o = Play.Start("drag BuyCarScroller 2", "click BuyCoinButton", "show", "click InfoYes");
 		Assert.Contains("InfoText: Not enough coins!\nDo you want to buy some?", o);
-		Assert.False(G.cars[1].isunlcok);
+		Assert.False(G.cars[2].isunlcok);
 		Assert.Equal(1, WidgetManager.Instance.nowStackSize);
 		Assert.True(On("shop2"));
 		User.money = 5000;
 		Play.Then("click ShopClose", "click BuyCoinButton");
-		Assert.True(G.cars[1].isunlcok);
+		Assert.True(G.cars[2].isunlcok);
 		Assert.Contains("Money: 2000\n", Play.Restart("show"));
-		Assert.True(G.cars[1].isunlcok);
+		Assert.True(G.cars[2].isunlcok);
 	}
 
 	[Fact]
@@ -86,15 +86,15 @@ public class GarageTests
 	[Fact]
 	public void RealMoneyBuysUnlockOnlyWhenPaid()
 	{
-		Play.Start("drag BuyCarScroller 1", "click RealMoneyButton");
-		Assert.False(G.cars[1].isunlcok);
+		Play.Start("drag BuyCarScroller 2", "click RealMoneyButton");
+		Assert.False(G.cars[2].isunlcok);
 		SDKManager.Instance().CompletePurchase();
-		Assert.True(G.cars[1].isunlcok);
-		Assert.True(G.cars[1].unLockItem.bought);
+		Assert.True(G.cars[2].isunlcok);
+		Assert.True(G.cars[2].unLockItem.bought);
 		Probe p = new GameObject("Probe").AddComponent<Probe>();
 		NotificationCenter.DefaultCenter.AddObserver(p, "PurchaseRewardEvent");
 		Play.Then("click UnlockAllButton");
-		Assert.False(G.cars[2].isunlcok);
+		Assert.False(G.cars[0].isunlcok);
 		SDKManager.Instance().CompletePurchase();
 		Play.Then("wait 1");
 		Assert.True(G.cars.All(c => c.isunlcok && c.unLockItem.bought));
@@ -109,9 +109,9 @@ public class GarageTests
 		Assert.Equal(0, G.GetNowCar().nowLevel);
 		SDKManager.Instance().CompleteRewardAd();
 		Assert.Equal(1, G.GetNowCar().nowLevel);
-		Play.Then("drag BuyCarScroller 1");
+		Play.Then("drag BuyCarScroller 2");
 		G.WatchAdGetCar();
-		Assert.True(G.cars[1].isunlcok);
+		Assert.True(G.cars[2].isunlcok);
 	}
 
 	[Fact]
@@ -123,7 +123,7 @@ public class GarageTests
 		Assert.True(G.paintButton.isChoosed && !G.buyCarButton.isChoosed);
 		MasterAudio.playedSounds.Clear();
 		Play.Then("drag PaintScroller 1");
-		PartyBusSurface bus = G.carShows[0].GetComponent<PartyBusSurface>();
+		PartyBusSurface bus = G.carShows[1].GetComponent<PartyBusSurface>();
 		Assert.Equal("b1p2", G.GetNowCar().nowpaint.Key);
 		Assert.Equal("b1p1", G.GetNowCar().temppaint.Key);
 		Assert.Contains("Paint", MasterAudio.playedSounds);
@@ -141,7 +141,7 @@ public class GarageTests
 	[Fact]
 	public void PlaySavesTheCarAndModesOpenTheirSelection()
 	{
-		Play.Start("drag BuyCarScroller 1", "click PlayButton", "click SandBoxMode");
+		Play.Start("drag BuyCarScroller 2", "click PlayButton", "click SandBoxMode");
 		Assert.Equal("bus2", User.nowcar);
 		Assert.Equal(NowGameMode.SandBoxMode, ModeInfo.GetSington().gameMode);
 		Assert.True(On("MapSelect"));
@@ -151,7 +151,7 @@ public class GarageTests
 		Assert.Equal(NowGameMode.LevelMode, ModeInfo.GetSington().gameMode);
 		Assert.True(On("LevelSelect") && !On("ModeSelect"));
 		Play.Restart();
-		Assert.Equal(1, G.nowCar);
+		Assert.Equal(2, G.nowCar);
 	}
 
 	[Fact]
@@ -161,7 +161,7 @@ public class GarageTests
 		Assert.False(On("DailyWindow"));
 		Play.Then("wait 0.6");
 		Assert.True(On("DailyWindow"));
-		Play.Restart("drag BuyCarScroller 1", "click BuyCoinButton", "click InfoYes", "wait 3");
+		Play.Restart("drag BuyCarScroller 2", "click BuyCoinButton", "click InfoYes", "wait 3");
 		Assert.False(On("Garege_Tip1(Clone)") || On("DailyWindow"));
 		Assert.Contains("TipText: Get the first-purchase pack!", Play.Restart("wait 1.1", "show"));
 		Play.Restart("wait 3", "click PaintTab", "click b1p3Cell", "click ItemWatchAd");
@@ -174,10 +174,11 @@ public class GarageTests
 		Assert.False(On("ItemUnlockPanel"));
 		Play.Then("click b1p2Cell", "click BuyCarTab");
 		Assert.False(On("ItemUnlockPanel"));
-		Play.Then("drag BuyCarScroller 2", "click ClaimButton");
+		Play.Then("drag BuyCarScroller 0", "click ClaimButton");
 		Assert.True(On("FirstPurchaseWindow"));
-		G.cars[0].isunlcok = false;
-		G.firstPurchaseReward();
+		Play.Then("click FirstPurchaseBuy");
+		SDKManager.Instance().CompletePurchase();
+		Play.Then("wait 0.1");
 		Assert.True(G.cars[0].isunlcok);
 	}
 

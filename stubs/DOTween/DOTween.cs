@@ -99,7 +99,8 @@ public static class DOTween
 	internal static void Update()
 	{
 		foreach (var t in running.ToArray())
-			if (t.isActive) t.Tick(t.isIndependentUpdate ? Time.unscaledDeltaTime : Time.deltaTime);
+			try { if (t.isActive) t.Tick(t.isIndependentUpdate ? Time.unscaledDeltaTime : Time.deltaTime); }
+			catch (Exception e) { t.Kill(); Debug.LogError(e); }
 	}
 
 	public static Sequence Sequence() => new();

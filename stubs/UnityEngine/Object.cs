@@ -30,7 +30,7 @@ public class Component : Object
 {
 	internal GameObject go;
 	public GameObject gameObject => go;
-	public Transform transform => go.transform;
+	public Transform transform => dead ? throw new MissingReferenceException(GetType().Name + " has been destroyed") : go.transform;
 	public override string name { get => go.name; set => go.name = value; }
 	public string tag { get => go.tag; set => go.tag = value; }
 	public bool CompareTag(string tag) => go.tag == tag;
@@ -83,3 +83,8 @@ public sealed class WaitForSeconds
 }
 
 public sealed class WaitForFixedUpdate { }
+
+public class MissingReferenceException : System.Exception
+{
+	public MissingReferenceException(string message) : base(message) { }
+}
