@@ -91,15 +91,16 @@ public static class GarageExtras
         o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(o, v);
     }
 
+    // HelpCtrl's "LevelSelect": the Garage, its level select opened once it has started.
+    public static void LevelSelectScene()
+    {
+        GarageScene.Build();
+        LevelAndScenePanelControl levels = Object.FindObjectOfType<LevelAndScenePanelControl>();
+        DOVirtual.DelayedCall(0, levels.Show);
+    }
+
     public static void RegisterPrefabs()
     {
-        // HelpCtrl's "LevelSelect": the Garage, its level select opened once it has started.
-        Host.RegisterScene("LevelSelect", () =>
-        {
-            GarageScene.Build();
-            LevelAndScenePanelControl levels = Object.FindObjectOfType<LevelAndScenePanelControl>();
-            DOVirtual.DelayedCall(0, levels.Show);
-        });
         Host.RegisterPrefab("InfoContact", () =>
         {
             Text t = new GameObject("InfoContact", typeof(RectTransform)).AddComponent<Text>();

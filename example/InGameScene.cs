@@ -55,7 +55,8 @@ public static class InGameScene
 		ui.cashAnimText = Kit.Text("Cash", Kit.Add<GetRewardAnim>("CashAnim", hud, false).transform);
 		Kit.Add<OiShowlPanel>("OilShow", hud);
 		MiniMap map = Kit.Ui("MiniMap", hud).AddComponent<MiniMap>();
-		map.centeroffset = new Vector2(-50, -50);
+		Maps("MiniMap", map.gameObject.AddComponent<ChangeMiniMap>(), map.transform).miniMap = map;
+		Tw("next", hud);
 		map.busMarker = (RectTransform)Kit.Image("BusMarker", map.transform).transform;
 		nav.mapNavigationPathConfigure.straightItem = Kit.Image("RouteLine", map.transform, false).gameObject;
 		nav.mapNavigationPathConfigure.dotItem = Kit.Image("RouteDot", map.transform, false).gameObject;
@@ -106,6 +107,9 @@ public static class InGameScene
 		creater.mapContent = (RectTransform)Kit.Ui("MapContent", mapUi.transform).transform;
 		creater.stationText = Kit.Text("Station", mapUi.transform);
 		creater.nodePrefab = Kit.Button("MapNode", creater.mapContent, null, false).gameObject;
+		ChangeMiniMap missionMap = Maps("MissionMap", mapUi.gameObject.AddComponent<ChangeMiniMap>(), creater.mapContent);
+		missionMap.isMiniMap = false;
+		missionMap.mapSelectCreater = creater;
 		Kit.Text("MapNodeName", creater.nodePrefab.transform);
 		Kit.Button("GoButton", mapUi.transform, ui.goNextSationEvent);
 		ui.sceneSelectPanel = Kit.Ui("StopPanel", null, false).transform;
@@ -166,25 +170,27 @@ public static class InGameScene
 		ui.freeTipsPrefabs = Resources.Load<GameObject>("FreeTips");
 	}
 
+	// the map image of each map, whose size and offset ChangeMiniMap takes for nowScene
+	static ChangeMiniMap Maps(string name, ChangeMiniMap change, Transform parent)
+	{
+		change.mapParent = (RectTransform)parent;
+		change.map = Kit.Image(name + "Image", parent);
+		change.maps = new Image[2];
+		for (int i = 0; i < 2; i++)
+		{
+			Image m = change.maps[i] = Kit.Image(name + (i + 1), parent, false);
+			m.sprite = Resources.Load<Sprite>("Map/scene" + (i + 1));
+			m.rectTransform.sizeDelta = new Vector2(200 + 100 * i, 200 + 100 * i);
+			m.rectTransform.anchoredPosition = new Vector2(50 + 25 * i, 50 + 25 * i);
+		}
+		return change;
+	}
+
 	// a UI panel with its UITween (startHide: hidden until the game shows it)
 	static Transform Tw(string name, Transform parent, bool active = true, bool hide = false)
 	{
 		UITween t = Kit.Ui(name, parent, active).AddComponent<UITween>();
 		t.startHide = hide;
 		return t.transform;
-	}
-}
-
-// The double-reward button: a rewarded video first, then the passenger reward once more.
-public class DoubleReward : SDKComponent
-{
-	public void Click()
-	{
-		SDKManager.Instance().WatchRewardAd(this);
-	}
-
-	public override void OnRewardAdCompleted()
-	{
-		CarParkGameRule.single.SuccessGetAdditionRewoard(gameObject);
 	}
 }

@@ -11,6 +11,7 @@ public static class Scenes
         Host.RegisterScene("scene1", () => MapScenes.Map("scene1"));
         Host.RegisterScene("scene2", () => MapScenes.Map("scene2"));
         Host.RegisterScene("TwoCityScene", MapScenes.City);
+        Host.RegisterScene("LevelSelect", GarageExtras.LevelSelectScene);
         GaragePrefabs.Register();
         InGamePrefabs.Register();
         SandboxPrefabs.Register();

@@ -11,7 +11,7 @@ public static class Play
 
     public static string Start(params string[] commands)
     {
-        prefs = Path.GetTempFileName();
+        prefs = Path.Combine(Path.GetTempPath(), "busgame-tests.prefs");
         File.Delete(prefs);
         CityScene.hasLoadCity = false;
         ExampleHost.Start(prefs);

@@ -70,6 +70,7 @@ public class SelectionTests
 		MiniMap hud = Play.Find<MiniMap>();
 		Vector3 bus = CarParkGameRule.single.userCar.transform.position;
 		Assert.Equal(new Vector2(bus.x, bus.z) * hud.scale + hud.centeroffset, hud.busMarker.anchoredPosition);
+		Assert.Equal(new Vector2(-75, -75), MapSelectCreater.single.centeroffset);
 	}
 
 	[Fact]
