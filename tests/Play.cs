@@ -11,8 +11,9 @@ public static class Play
 
     public static string Start(params string[] commands)
     {
-        prefs = Path.Combine(Path.GetTempPath(), "busgame-tests.prefs");
-        File.Delete(prefs);
+        if (prefs != null)
+            File.Delete(prefs);
+        prefs = Path.Combine(Path.GetTempPath(), "busgame-" + Path.GetRandomFileName());
         CityScene.hasLoadCity = false;
         ExampleHost.Start(prefs);
         return Then(commands);

@@ -22,7 +22,6 @@ public struct Vector3
 {
 	public float x, y, z;
 	public Vector3(float x, float y, float z = 0) { this.x = x; this.y = y; this.z = z; }
-	public float this[int i] => i == 0 ? x : i == 1 ? y : z;
 	public static Vector3 zero => new Vector3(0, 0);
 	public static Vector3 one => new Vector3(1, 1, 1);
 	public static Vector3 up => new Vector3(0, 1);
@@ -35,6 +34,7 @@ public struct Vector3
 	public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.x / d, a.y / d, a.z / d);
 	public static bool operator ==(Vector3 a, Vector3 b) => a.x == b.x && a.y == b.y && a.z == b.z;
 	public static bool operator !=(Vector3 a, Vector3 b) => !(a == b);
+	public float this[int i] => i == 0 ? x : i == 1 ? y : z;
 	public float magnitude => (float)Math.Sqrt(Dot(this, this));
 	public Vector3 normalized => magnitude > 1e-5f ? this / magnitude : zero;
 	public static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
@@ -125,7 +125,6 @@ public static class Mathf
 public static class Random
 {
 	static System.Random r = new System.Random();
-	public static void InitState(int seed) => r = new System.Random(seed);
 	public static int Range(int min, int max) => max > min ? r.Next(min, max) : min;
 	public static float Range(float min, float max) => min + (float)r.NextDouble() * (max - min);
 }

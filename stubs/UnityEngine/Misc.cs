@@ -142,11 +142,6 @@ public sealed class Camera : Behaviour
 	public static Camera main => Host.Scene<Camera>().FirstOrDefault(c => c.enabled && c.CompareTag("MainCamera"));
 }
 
-public sealed class Light : Behaviour
-{
-	public float intensity { get; set; } = 1;
-}
-
 public sealed class Rigidbody : Component
 {
 	public Vector3 velocity { get; set; }
