@@ -53,8 +53,7 @@ public class EnhancedScroller : MonoBehaviour
 	{
 		var c = pool.Find(r => r.prefab == prefab);
 		if (pool.Remove(c)) return c;
-		c = Instantiate(prefab);
-		c.transform.SetParent(transform, false);
+		c = Instantiate(prefab, transform);
 		c.prefab = prefab;
 		return c;
 	}
