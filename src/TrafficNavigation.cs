@@ -18,13 +18,15 @@ public class TrafficNavigation : MonoBehaviour
         return instance;
     }
 
-    // the route: from, the road points between the ones nearest to from and to, to; a dot at each, a line between
+    // the route: from, the road points (a loop) the shorter way between the ones nearest to from and to, to;
+    // a dot at each, a line between
     public void AddNavigation(Transform from, Transform to, NavigationOption option)
     {
         Transform road = CarParkGameRule.single.trafficSystem.transform;
         int a = Nearest(road, from.position), b = Nearest(road, to.position);
         List<Vector3> path = new List<Vector3> { from.position };
-        for (int i = a; ; i += Math.Sign(b - a))
+        int n = road.childCount, step = (b - a + n) % n <= n / 2 ? 1 : n - 1;
+        for (int i = a; ; i = (i + step) % n)
         {
             path.Add(road.GetChild(i).position);
             if (i == b)

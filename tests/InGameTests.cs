@@ -186,7 +186,7 @@ public class InGameTests
 	public void RouteArrowAndRoadPoints()
 	{
 		L(1, "wait 1.2");
-		Assert.Equal(9, Object.FindObjectsOfType<Image>().Count(i => i.name == "RouteDot(Clone)"));
+		Assert.Equal(5, Object.FindObjectsOfType<Image>().Count(i => i.name == "RouteDot(Clone)"));
 		Assert.Equal(GameObject.Find("Stop1").transform, R.arrow.lookTarget);
 		R.ChangeToLookOther();
 		Assert.Equal(Color.red, Arrow);
@@ -196,8 +196,7 @@ public class InGameTests
 		Assert.True(R.trafficNavitation.targetNavigationList.Count == 0 && !On("RouteDot(Clone)"));
 		Do(With("click RoadButton"));
 		Assert.Equal(new Vector3(0, 0.5f, 50), Bus);
-		R.trafficSystem.oldCarPosition = new Vector3(100, 0, 100);
-		Do("click ResetPositionButton");
+		Do("driveto RoadPoint4", "wait 0.1", "click ResetPositionButton");
 		Assert.Equal(new Vector3(100, 3, 100), Bus);
 	}
 
