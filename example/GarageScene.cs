@@ -30,7 +30,10 @@ public static class GarageScene
 		g.cashBuyCarButton = Kit.Button("BuyCoinButton", lk, g.BuyCar);
 		g.realMoneyBuyCarButton = Kit.Button("RealMoneyButton", lk, g.OnRealMoneyBuy);
 		g.claimCarButton = Kit.Button("ClaimButton", lk, g.OnGiftCarClaim, false);
-		g.watchadButton = Kit.Button("WatchAdButton", lk, g.WatchAdGetCar, false).gameObject;
+		RewardAdButton ad = Kit.Button("WatchAdButton", lk, null, false).gameObject.AddComponent<RewardAdButton>();
+		ad.GetComponent<Button>().onClick.AddListener(ad.Click);
+		ad.onRewarded.AddListener(g.WatchAdGetCar);
+		g.watchadButton = ad.gameObject;
 		Kit.Text("OnlyMoneyText", Panel("OnlyMoney", lk, true), "Real money only");
 		g.buyAllCarBtn = Kit.Button("UnlockAllButton", buy, g.UnlockAllCarClicked).gameObject;
 		foreach (string n in new[] { "speedLevel", "speedMaxLevel", "handlLevel", "handlMaxLevel" })
@@ -58,8 +61,7 @@ public static class GarageScene
 		TopBarW top = Kit.Add<TopBarW>("TopBar", c);
 		top.moneyText = Kit.Text("Money", top.transform);
 		DailyBonusControl d = Kit.Add<DailyBonusControl>("DailyWindow", top.transform, false);
-		Kit.Text("DailyBonus", d.transform, "+" + d.bonus);
-		Kit.Button("DailyClaim", d.transform, d.Claim);
+		Kit.Button("DailyClose", d.transform, () => d.gameObject.SetActive(false));
 		Kit.Button("DailyButton", top.transform, top.OnDailySpinClick);
 		GameObject fw = top.firstPurchaseWindow = Kit.Ui("FirstPurchaseWindow", top.transform, false);
 		var packs = new List<(BuyCashButton b, string key)> { (Pack("FirstPurchase", fw.transform), "shop1") };

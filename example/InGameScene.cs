@@ -147,8 +147,9 @@ public static class InGameScene
 		rule.RewordText = Kit.Text("ExtraReward", Tw("RewardTextAnimation", win));
 		Kit.Button("NextLevelButton", buttons, rule.OnNextLevel);
 		Kit.Button("WinMenuButton", buttons, rule.OnMenu);
-		DoubleReward ad = Kit.Button("DoubleRewardButton", buttons, null).gameObject.AddComponent<DoubleReward>();
+		RewardAdButton ad = Kit.Button("DoubleRewardButton", buttons, null).gameObject.AddComponent<RewardAdButton>();
 		ad.GetComponent<Button>().onClick.AddListener(ad.Click);
+		ad.onRewarded.AddListener(() => rule.SuccessGetAdditionRewoard(ad.gameObject));
 
 		// fail and the free mode's result
 		Transform fail = Tw("Fail", c, false);

@@ -3,8 +3,6 @@ using UnityEngine;
 
 public class DailyBonusControl : MonoBehaviour
 {
-    public int bonus = 200;
-
     static string Today()
     {
         return DateTime.Now.ToString("yyyy-MM-dd");
@@ -19,15 +17,5 @@ public class DailyBonusControl : MonoBehaviour
     {
         PlayerPrefs.SetString("DailyEnterDay", Today());
         gameObject.SetActive(true);
-    }
-
-    public void Claim()
-    {
-        if (PlayerPrefs.GetString("DailyBonusDay", "") != Today())
-        {
-            PlayerPrefs.SetString("DailyBonusDay", Today());
-            Main.EarnMoney(bonus, false);
-        }
-        gameObject.SetActive(false);
     }
 }

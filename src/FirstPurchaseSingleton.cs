@@ -7,23 +7,27 @@ public class FirstPurchaseSingleton : MonoBehaviour
     public string shopKey = "shop1";
     public GameObject button;
 
+    bool wasOpen;
+
     void Awake()
     {
         instance = this;
+        wasOpen = CheckButtonState();
     }
 
     void Update()
     {
-        CheckButtonState();
+        bool open = CheckButtonState();
+        // the pack just bought: its reward is the first car
+        if (wasOpen && !open)
+            Garage.garage.firstPurchaseReward();
+        wasOpen = open;
     }
 
     // the offer stays open until its pack is bought
     public bool CheckButtonState()
     {
         bool open = !new GDEShopData(shopKey).unLockItem.bought;
-        // the pack just bought: its reward is the first car
-        if (!open && button.activeSelf && Garage.garage != null)
-            Garage.garage.firstPurchaseReward();
         button.SetActive(open);
         return open;
     }

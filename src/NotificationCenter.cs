@@ -6,8 +6,6 @@ public class NotificationCenter
     public class Notification
     {
         public Component sender;
-        public string name;
-        public object data;
     }
 
     static NotificationCenter defaultCenter;
@@ -32,20 +30,13 @@ public class NotificationCenter
             list.Add(observer);
     }
 
-    public void RemoveObserver(Component observer, string name)
-    {
-        List<Component> list;
-        if (observers.TryGetValue(name, out list))
-            list.Remove(observer);
-    }
-
-    public void PostNotification(Component aSender, string aName, object aData = null)
+    public void PostNotification(Component aSender, string aName)
     {
         List<Component> list;
         if (!observers.TryGetValue(aName, out list))
             return;
         list.RemoveAll(o => o == null);
-        Notification note = new Notification { sender = aSender, name = aName, data = aData };
+        Notification note = new Notification { sender = aSender };
         foreach (Component observer in list.ToArray())
             observer.SendMessage(aName, note);
     }

@@ -109,8 +109,10 @@ public class GarageTests
 		Assert.Equal(0, G.GetNowCar().nowLevel);
 		SDKManager.Instance().CompleteRewardAd();
 		Assert.Equal(1, G.GetNowCar().nowLevel);
-		Play.Then("drag BuyCarScroller 2");
-		G.WatchAdGetCar();
+		PlayerPrefs.SetString("u_bus2_unlockType", "WatchAd");
+		Play.Then("drag BuyCarScroller 2", "click WatchAdButton");
+		Assert.False(G.cars[2].isunlcok);
+		SDKManager.Instance().CompleteRewardAd();
 		Assert.True(G.cars[2].isunlcok);
 	}
 

@@ -1,0 +1,18 @@
+using UnityEngine;
+using UnityEngine.Events;
+
+// A button whose reward follows a watched reward ad: the ad car's unlock, the win's double reward.
+public class RewardAdButton : SDKComponent
+{
+    public UnityEvent onRewarded = new UnityEvent();
+
+    public void Click()
+    {
+        SDKManager.Instance().WatchRewardAd(this);
+    }
+
+    public override void OnRewardAdCompleted()
+    {
+        onRewarded.Invoke();
+    }
+}
