@@ -147,7 +147,7 @@ public class BusMissionItem : MissionItem {
 				getOffBusNode.MissionStart();
 				
 				// Order on completion: record the drop-off count, clear this map's passenger
-				// count, advance the mission, save the car in BusGame mode only, broadcast
+				// count, advance the mission, save the car in sandbox mode only, broadcast
 				// DoMissionReset, then run the callback.
 				getOffBusNode.completeEvent = () =>
 				{

@@ -78,6 +78,9 @@ public class InGameTests
 		Do("wait 1");
 		Assert.True(On("Fail"));
 		Assert.Equal(ads + 2, Ads);
+		int sounds = MasterAudio.playedSounds.Count;
+		Do("click PauseButton", "click ResumeButton", "wait 5");
+		Assert.True(R.time < -4 && ads + 2 == Ads && !MasterAudio.playedSounds.Skip(sounds).Contains("TimeOut"));
 	}
 
 	[Fact]
@@ -244,33 +247,20 @@ public class InGameTests
 	}
 
 	[Fact]
-	public void StarsByTimeLeftUnlockNext()
+	public void StarsByTimeLeftAndBonusOnlyBeyondSavedBest()
 	{
 		string o = L(1, With(ToWin(1, 65)));
 		Assert.True(On("Star1") && !On("Star2") && !On("Star3"));
 		Assert.Contains("StarBonus: 50", o);
 		Assert.True(Lv(1).nowStars == 1 && Lv(2).isunlock);
-	}
-
-	[Fact]
-	public void StarBonusOnlyBeyondSavedBest()
-	{
-		L(1, Go);
-		Lv(1).nowStars = 1;
-		string o = Do(ToWin(1, 35)).Replace("\r", "");
+		Do("click NextLevelButton", "wait 1");
+		int money = Money;
+		Loading.LoadScene("ingame 3", "Loading");
+		o = Do(With(ToWin(1, 35))).Replace("\r", "");
 		Assert.True(On("Star2") && !On("Star3"));
 		Assert.Contains("StarBonus: 50\n", o);
 		Assert.Contains("NewStars: x1", o);
-		Assert.Equal(1000 + 50 + (int)R.time + 200, Money);
-	}
-
-	[Fact]
-	public void TimeOutHappensOnce()
-	{
-		L(3, With("wait 92"));
-		int ads = Ads, sounds = MasterAudio.playedSounds.Count;
-		Do("click PauseButton", "click ResumeButton", "wait 5");
-		Assert.True(R.time < -4 && On("Fail") && ads == Ads && !MasterAudio.playedSounds.Skip(sounds).Contains("TimeOut"));
+		Assert.Equal(money + 50 + (int)R.time + 200, Money);
 	}
 
 	[Fact]

@@ -123,6 +123,13 @@ public class SandboxTests
         Assert.True(Node<GetOffBusNode>("ParkGetOff").parkAre.gameObject.activeSelf);
         Assert.Equal(people, Rule.busRoadInfo.peopleCount);
         Assert.True(Ui.enginStarButton.activeSelf);
+        int money = Money;
+        DropOffAt("ParkStop");
+        Assert.Equal(people, Trip.getOffpassengeNumber);
+        Assert.Equal(3, Map.nowMissionIndex);
+        Do("wait 2");
+        Assert.Equal(money + people * 100, Money);
+        SelectionAt(Trip.missions[3]);
     }
 
     [Fact]
@@ -167,22 +174,5 @@ public class SandboxTests
         Assert.Equal("scene2", Map.sceneName);
         SelectionAt(Trip.missions[0]);
         Assert.Equal(people, PlayerPrefs.GetInt("scene1_nowPeopleNumber"));
-    }
-
-    // a resumed trip drops off the passengers saved aboard
-    [Fact]
-    public void ResumedTripDropsOffTheSavedPassengers()
-    {
-        Play.Start();
-        PlayerPrefs.SetInt("scene1_NextMission", 1);
-        PlayerPrefs.SetInt("scene1_nowPeopleNumber", 7);
-        Do(enter);
-        int money = Money;
-        DropOffAt("MarketStop");
-        Assert.Equal(7, Trip.getOffpassengeNumber);
-        Assert.Equal(1, Map.nowMissionIndex);
-        Do("wait 2");
-        Assert.Equal(money + 700, Money);
-        SelectionAt(Trip.missions[1]);
     }
 }
