@@ -8,7 +8,7 @@ namespace DG.Tweening;
 
 public delegate void TweenCallback();
 public enum LoopType { Restart, Yoyo }
-public enum Ease { Linear, OutQuad }
+public enum Ease { Linear }
 
 public abstract class Tween
 {
@@ -129,7 +129,6 @@ public static class ShortcutExtensions
 	public static T SetLoops<T>(this T t, int n, LoopType type = LoopType.Restart) where T : Tween { t.loops = n == 0 ? 1 : n; t.loopType = type; return t; }
 	public static T SetEase<T>(this T t, Ease e) where T : Tween { t.ease = e; return t; }
 	public static T OnComplete<T>(this T t, TweenCallback a) where T : Tween { t.onComplete = a; return t; }
-	public static T SetId<T>(this T t, object id) where T : Tween { t.id = id; return t; }
 	public static T SetDelay<T>(this T t, float d) where T : Tween { t.delay = d; return t; }
 	public static T SetUpdate<T>(this T t, bool independent) where T : Tween { t.isIndependentUpdate = independent; return t; }
 
@@ -140,11 +139,9 @@ public static class ShortcutExtensions
 		return new Tweener { target = o, duration = d, apply = p => { if (!go) { from = get(); go = true; } set(p >= 1 ? end : lerp(from, end, p)); } };
 	}
 	static Color L(Color a, Color b, float p) => new Color(a.r + (b.r - a.r) * p, a.g + (b.g - a.g) * p, a.b + (b.b - a.b) * p, a.a + (b.a - a.a) * p);
-	public static Tweener DOMove(this Transform t, Vector3 end, float d) => To(t, d, end, () => t.position, v => t.position = v, Vector3.Lerp);
 	public static Tweener DOLocalMove(this Transform t, Vector3 end, float d) => To(t, d, end, () => t.localPosition, v => t.localPosition = v, Vector3.Lerp);
 	public static Tweener DOScale(this Transform t, Vector3 end, float d) => To(t, d, end, () => t.localScale, v => t.localScale = v, Vector3.Lerp);
 	public static Tweener DOColor(this Material m, Color end, float d) => m.DOColor(end, "_Color", d);
 	public static Tweener DOColor(this Material m, Color end, string property, float d) => To(m, d, end, () => m.GetColor(property), v => m.SetColor(property, v), L);
 	public static Tweener DOColor(this Graphic g, Color end, float d) => To(g, d, end, () => g.color, v => g.color = v, L);
-	public static Tweener DOFade(this Graphic g, float end, float d) => To(g, d, end, () => g.color.a, v => { var c = g.color; c.a = v; g.color = c; }, Mathf.Lerp);
 }

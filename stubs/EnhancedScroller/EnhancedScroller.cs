@@ -13,7 +13,7 @@ public interface IEnhancedScrollerDelegate
 
 public class EnhancedScrollerCellView : MonoBehaviour
 {
-	public int dataIndex, cellIndex;
+	public int dataIndex;
 	internal EnhancedScrollerCellView prefab;
 	public virtual void RefreshCellView() { }
 }
@@ -21,7 +21,6 @@ public class EnhancedScrollerCellView : MonoBehaviour
 public class EnhancedScroller : MonoBehaviour
 {
 	public IEnhancedScrollerDelegate Delegate;
-	public bool loop = true;
 	public event Action<int> DragEndEvent;
 	public List<EnhancedScrollerCellView> activeCellViews = new();
 	public int centerIndex;
@@ -35,15 +34,10 @@ public class EnhancedScroller : MonoBehaviour
 		int n = Delegate.GetNumberOfCells(this);
 		for (int i = 0; i < 7 && n > 0; i++)
 		{
-			int d = (centerIndex = (centerIndex % n + n) % n) + i - 3;
-			EnhancedScrollerCellView c = null;
-			if (loop || d >= 0 && d < n)
-			{
-				c = Delegate.GetCellView(this, d = (d % n + n) % n, i);
-				c.dataIndex = d;
-				c.cellIndex = i;
-				c.gameObject.SetActive(true);
-			}
+			int d = ((centerIndex = (centerIndex % n + n) % n) + i - 3 + 3 * n) % n;
+			EnhancedScrollerCellView c = Delegate.GetCellView(this, d, i);
+			c.dataIndex = d;
+			c.gameObject.SetActive(true);
 			activeCellViews.Add(c);
 		}
 		pool.ForEach(c => c.gameObject.SetActive(false));

@@ -23,7 +23,7 @@ public static class Host
 	internal static int hold, pd;
 	internal static string load, loaded = "";
 	public static float frameTime = 1 / 30f;
-	public static bool InFrame { get; private set; }
+	internal static bool InFrame;
 
 	public static void Reset(string prefsPath)
 	{

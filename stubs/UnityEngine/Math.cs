@@ -8,7 +8,6 @@ public struct Vector2
 	public float x, y;
 	public Vector2(float x, float y) { this.x = x; this.y = y; }
 	public static Vector2 zero => new Vector2(0, 0);
-	public static Vector2 one => new Vector2(1, 1);
 	public static Vector2 operator -(Vector2 a) => new Vector2(-a.x, -a.y);
 	public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
 	public static Vector2 operator -(Vector2 a, Vector2 b) => a + -b;
@@ -92,11 +91,9 @@ public struct Color
 	public Color(float r, float g, float b, float a = 1) { this.r = r; this.g = g; this.b = b; this.a = a; }
 	public static Color red => new Color(1, 0, 0);
 	public static Color green => new Color(0, 1, 0);
-	public static Color blue => new Color(0, 0, 1);
 	public static Color yellow => new Color(1, 0.92156863f, 0.015686275f);
 	public static Color white => new Color(1, 1, 1);
 	public static Color black => new Color(0, 0, 0);
-	public static Color gray => new Color(0.5f, 0.5f, 0.5f);
 	public static Color clear => new Color(0, 0, 0, 0);
 	public static Color cyan => new Color(0, 1, 1);
 	public static Color operator *(Color c, float f) => new Color(c.r * f, c.g * f, c.b * f, c.a * f);
@@ -109,17 +106,11 @@ public static class Mathf
 	public const float Infinity = float.PositiveInfinity;
 	public static float Abs(float f) => Math.Abs(f);
 	public static int Abs(int v) => Math.Abs(v);
-	public static float Min(float a, float b) => Math.Min(a, b);
-	public static int Min(int a, int b) => Math.Min(a, b);
 	public static float Max(float a, float b) => Math.Max(a, b);
 	public static int Max(int a, int b) => Math.Max(a, b);
 	public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
-	public static int Clamp(int v, int min, int max) => v < min ? min : v > max ? max : v;
 	public static float Clamp01(float v) => Clamp(v, 0, 1);
 	public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
-	public static int FloorToInt(float f) => (int)Math.Floor(f);
-	public static int RoundToInt(float f) => (int)Math.Round(f);
-	public static int CeilToInt(float f) => (int)Math.Ceiling(f);
 }
 
 public static class Random

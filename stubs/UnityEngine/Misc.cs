@@ -81,16 +81,6 @@ public static class PlayerPrefs
 	public static void SetFloat(string key, float value) => Set(key, "f" + value.ToString(I));
 	public static void SetString(string key, string value) => Set(key, "s" + value);
 	public static bool HasKey(string key) => D.ContainsKey(key);
-	public static void DeleteKey(string key)
-	{
-		D.Remove(key);
-		Save();
-	}
-	public static void DeleteAll()
-	{
-		D.Clear();
-		Save();
-	}
 	public static void Save()
 	{
 		var json = JsonSerializer.Serialize(D, new JsonSerializerOptions { WriteIndented = true });
@@ -101,10 +91,8 @@ public static class PlayerPrefs
 public static class Debug
 {
 	public static void Log(object message) => Console.WriteLine(message ?? "Null");
-	public static void LogWarning(object message) => Log(message);
 	public static void LogError(object message) => Log(message);
 	public static void DrawRay(Vector3 start, Vector3 dir, Color color = default) { }
-	public static void DrawLine(Vector3 start, Vector3 end, Color color = default) { }
 }
 
 public class Renderer : Component
@@ -138,7 +126,6 @@ public class Material : Object
 
 public sealed class Camera : Behaviour
 {
-	public float fieldOfView { get; set; } = 60;
 	public static Camera main => Host.Scene<Camera>().FirstOrDefault(c => c.enabled && c.CompareTag("MainCamera"));
 }
 
@@ -146,13 +133,11 @@ public sealed class Rigidbody : Component
 {
 	public Vector3 velocity { get; set; }
 	public Vector3 angularVelocity { get; set; }
-	public bool isKinematic { get; set; }
 }
 
 public class Collider : Component
 {
 	public bool enabled { get; set; } = true;
-	public bool isTrigger { get; set; }
 	public virtual Bounds bounds => new Bounds(transform.position, Vector3.zero);
 }
 

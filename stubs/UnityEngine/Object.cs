@@ -54,15 +54,12 @@ public class MonoBehaviour : Behaviour
 	public void Invoke(string methodName, float time) => InvokeRepeating(methodName, time, 0);
 	public void InvokeRepeating(string methodName, float time, float repeatRate) => Host.invs.Add(new Host.Inv { b = this, n = methodName, at = Time.time + time, r = repeatRate });
 	public void CancelInvoke() => Host.invs.RemoveAll(i => i.b == (object)this);
-	public bool IsInvoking(string methodName) => Host.invs.Exists(i => i.b == (object)this && i.n == methodName);
 	public Coroutine StartCoroutine(IEnumerator routine)
 	{
 		var c = new Coroutine { b = this, e = routine };
 		Host.cos.Add(c);
 		return Host.Step(c);
 	}
-	public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
-	public void StopAllCoroutines() => Host.Stop(this);
 	public static void print(object message) => Debug.Log(message);
 }
 

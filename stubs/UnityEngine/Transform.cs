@@ -46,12 +46,7 @@ public class Transform : Component
 		set => localRotation = p is null ? value : Quaternion.Inverse(p.rotation) * value;
 	}
 	public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-	public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
 	public Vector3 forward => rotation * Vector3.forward;
-	public Vector3 right => rotation * Vector3.right;
-	public Vector3 up => rotation * Vector3.up;
-	public void LookAt(Transform target) => LookAt(target.position);
-	public void LookAt(Vector3 worldPosition) => rotation = Quaternion.LookRotation(worldPosition - position);
 }
 
 public sealed class RectTransform : Transform
