@@ -100,7 +100,7 @@ public static class DOTween
 	{
 		foreach (var t in running.ToArray())
 			try { if (t.isActive) t.Tick(t.isIndependentUpdate ? Time.unscaledDeltaTime : Time.deltaTime); }
-			catch (Exception e) { t.Kill(); Debug.LogError(e); }
+			catch (Exception e) { t.Kill(); Debug.Log("DOTween safe mode: a tween callback failed: " + e.GetType().Name + ": " + e.Message); }
 	}
 
 	public static Sequence Sequence() => new();
