@@ -31,7 +31,6 @@ public static class GarageScene
 		g.realMoneyBuyCarButton = Kit.Button("RealMoneyButton", lk, g.OnRealMoneyBuy);
 		g.claimCarButton = Kit.Button("ClaimButton", lk, g.OnGiftCarClaim, false);
 		RewardAdButton ad = Kit.Button("WatchAdButton", lk, null, false).gameObject.AddComponent<RewardAdButton>();
-		ad.GetComponent<Button>().onClick.AddListener(ad.Click);
 		ad.onRewarded.AddListener(g.WatchAdGetCar);
 		g.watchadButton = ad.gameObject;
 		Kit.Text("OnlyMoneyText", Panel("OnlyMoney", lk, true), "Real money only");

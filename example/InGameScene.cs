@@ -148,7 +148,6 @@ public static class InGameScene
 		Kit.Button("NextLevelButton", buttons, rule.OnNextLevel);
 		Kit.Button("WinMenuButton", buttons, rule.OnMenu);
 		RewardAdButton ad = Kit.Button("DoubleRewardButton", buttons, null).gameObject.AddComponent<RewardAdButton>();
-		ad.GetComponent<Button>().onClick.AddListener(ad.Click);
 		ad.onRewarded.AddListener(() => rule.SuccessGetAdditionRewoard(ad.gameObject));
 
 		// fail and the free mode's result
