@@ -429,11 +429,11 @@ public class CarParkGameRule : MonoBehaviour {
             if (enableCloseByRadioButton == false) {//不能用Button关闭音乐
                 // When the radio button may not switch music off, the index wraps both ways. For
                 // example, with 3 clips, stepping -1 from 0 gives (-1 + 3) % 3 = 2. Otherwise an
-                // index past the end stops the playlist and sets it to -1, so the next +1 step
+                // index past either end stops the playlist and sets it to -1, so the next +1 step
                 // starts again at clip 0.
                 nowMuiscIndex = (nowMuiscIndex + MusicList_FreeMode.Length) % MusicList_FreeMode.Length;
             }
-            if (nowMuiscIndex < MusicList_FreeMode.Length) {
+            if (nowMuiscIndex >= 0 && nowMuiscIndex < MusicList_FreeMode.Length) {
                 // The playlist is restarted at index 0 so the clip triggered next plays from a
                 // running playlist after the music was stopped.
                 if (nowMuiscIndex == 0) {//播放列表
@@ -453,7 +453,7 @@ public class CarParkGameRule : MonoBehaviour {
             if (enableCloseByRadioButton == false) {//不能用Button关闭音乐
                 nowMuiscIndex = (nowMuiscIndex + MusicList_LevelMode.Length) % MusicList_LevelMode.Length;
             }
-            if (nowMuiscIndex < MusicList_LevelMode.Length) {
+            if (nowMuiscIndex >= 0 && nowMuiscIndex < MusicList_LevelMode.Length) {
                 if (nowMuiscIndex == 0) {//播放列表
                     MasterAudio.StartPlaylist("PlaylistController", "LevelMode");
                 }
@@ -471,7 +471,7 @@ public class CarParkGameRule : MonoBehaviour {
             if (enableCloseByRadioButton == false) {//不能用Button关闭音乐
                 nowMuiscIndex = (nowMuiscIndex + MusicList.Length) % MusicList.Length;
             }
-            if (nowMuiscIndex < MusicList.Length) {
+            if (nowMuiscIndex >= 0 && nowMuiscIndex < MusicList.Length) {
                 if (nowMuiscIndex == 0) {//播放列表
                     MasterAudio.StartPlaylist("PlaylistController", "InGame");
                 }
@@ -548,6 +548,7 @@ public class CarParkGameRule : MonoBehaviour {
 
     void MissionComplete(NotificationCenter.Notification note) {
         isWin = true;
+        decreaseTime = false;
         TimeManager.scale = 0.5f;
         MasterAudio.StopAllPlaylists();
         MasterAudio.PlaySound("LevelComplete");
@@ -762,7 +763,7 @@ public class CarParkGameRule : MonoBehaviour {
             , "x" + getnewstart + ",x" + Main.Sington().GetNowLevelData(level).money                        //starinfopunt,
             , "x" + (int)time + ",x" + Main.Sington().GetNowLevelData(level).exmoney*1 //timeinfopunt
             , busRoadInfo.totalMissionPeopleCount * peopleRewardOnePeople * 2);                              //targetcout
-        uiCtrl.SetGoodInfo(busRoadInfo.totalMissionPeopleCount * peopleRewardOnePeople
+        uiCtrl.SetGoodInfo(busRoadInfo.totalMissionPeopleCount * peopleRewardOnePeople * 2
             , "x" + busRoadInfo.totalMissionPeopleCount.ToString() + ",x" + peopleRewardOnePeople * 2);
 
         RewordText.text = (busRoadInfo.totalMissionPeopleCount * peopleRewardOnePeople).ToString();

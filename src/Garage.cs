@@ -748,6 +748,7 @@ public class Garage : SDKComponent
     {
         UITween.HideTween("PaintBanner");
         UITween.HideTween("WheelBanner");
+        UITween.HideTween("SkinBanner");
         UITween.ShowTween("BuyCarBanner");
         UITween.HideTween("UpgardeBanner");
 

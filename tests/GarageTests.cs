@@ -133,6 +133,8 @@ public class GarageTests
 		Play.Then("click SkinTab", "click b1s2Cell");
 		Assert.Equal("b1s2", G.GetNowCar().nowskin.Key);
 		Assert.True(bus.skins.Find("b1s2").gameObject.activeSelf);
+		Play.Then("click BuyCarTab", "wait 1");
+		Assert.True(On("BuyCarBanner") && !On("SkinBanner"));
 		Play.Then("click PlayButton");
 		Assert.Equal("b1p1", G.GetNowCar().nowpaint.Key);
 		Assert.Equal("b1s1", G.GetNowCar().nowskin.Key);

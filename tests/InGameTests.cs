@@ -81,6 +81,12 @@ public class InGameTests
 		int sounds = MasterAudio.playedSounds.Count;
 		Do("click PauseButton", "click ResumeButton", "wait 5");
 		Assert.True(R.time < -4 && ads + 2 == Ads && !MasterAudio.playedSounds.Skip(sounds).Contains("TimeOut"));
+		// the level's last stop is done while the bus still drives, with little time left: the clock stops
+		L(1, With("wait 118"));
+		NotificationCenter.DefaultCenter.PostNotification(R.levelCreator, "MissionComplete");
+		float left = R.time;
+		Do("wait 4");
+		Assert.True(On("win") && !On("Fail") && R.time == left);
 	}
 
 	[Fact]
@@ -154,6 +160,10 @@ public class InGameTests
 		Assert.Equal("LevelMode/Level1", Music);
 		R.enableCloseByRadioButton = false;
 		Assert.Equal("Level2", R.PlayNextMuisc(-1));
+		R.enableCloseByRadioButton = true;
+		Assert.Equal("Level1", R.PlayNextMuisc(-1));
+		Assert.Equal("", R.PlayNextMuisc(-1));
+		Assert.Null(Music);
 	}
 
 	[Fact]
