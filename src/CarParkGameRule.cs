@@ -221,7 +221,7 @@ public class CarParkGameRule : MonoBehaviour {
             SDKManager.Instance().ShowInterstitialAds(SDKManager.InterstitialAdsType.InterstitialAd);
         }
         blackPanel.gameObject.SetActive(true);
-        blackPanel.DOColor(new Color(0f, 0f, 0f, 0f), 3f).OnComplete(BlackPanelChangeOver);
+        blackPanel.DOColor(Color.clear, 3f).OnComplete(BlackPanelChangeOver);
 
     }
     private int bonusReward = 1000;
@@ -244,18 +244,18 @@ public class CarParkGameRule : MonoBehaviour {
         Quaternion initQuartenion = busObject.transform.rotation;
         if (ModeInfo.GetSington().gameMode == NowGameMode.SandBoxMode) {
             //沙盒模式
-            levelCreator = (Instantiate(Resources.Load("Level/Level_SandBoxMode_" + Main.Sington().GetUserData().nowScene) as GameObject) as GameObject).GetComponent<EasyPrefabNode>();
+            levelCreator = (Instantiate(Resources.Load("Level/Level_SandBoxMode_" + Main.Sington().GetUserData().nowScene)) as GameObject).GetComponent<EasyPrefabNode>();
             decreaseTime = false;
             
         }
 
         if (ModeInfo.GetSington().gameMode == NowGameMode.FreeMode) {
             //自由模式
-            levelCreator = (Instantiate(Resources.Load("Level/Level_SandBoxMode_" + Main.Sington().GetUserData().nowScene + "s") as GameObject) as GameObject).GetComponent<EasyPrefabNode>();
+            levelCreator = (Instantiate(Resources.Load("Level/Level_SandBoxMode_" + Main.Sington().GetUserData().nowScene + "s")) as GameObject).GetComponent<EasyPrefabNode>();
             decreaseTime = false;
         }
         if (ModeInfo.GetSington().gameMode == NowGameMode.LevelMode) {
-             levelCreator = (Instantiate(Resources.Load("Level/level" + level) as GameObject) as GameObject).GetComponent<EasyPrefabNode>();
+             levelCreator = (Instantiate(Resources.Load("Level/level" + level)) as GameObject).GetComponent<EasyPrefabNode>();
             decreaseTime = true;
             time = Main.Sington().GetNowLevelData(level).Time;//关卡模式设置关卡时间
             maxTime = Main.Sington().GetNowLevelData(level).Time;
@@ -287,7 +287,7 @@ public class CarParkGameRule : MonoBehaviour {
             }
         }
         //创建小车
-        GameObject busInstance = (GameObject)Instantiate(busObject, initV3, initQuartenion);
+        GameObject busInstance = Instantiate(busObject, initV3, initQuartenion);
         userCar = busInstance.GetComponent<RCCCarControllerV2>();
         busRoadInfo = userCar.GetComponentInChildren<BusRoadInfo>();
 
@@ -356,11 +356,10 @@ public class CarParkGameRule : MonoBehaviour {
     }
     public void OnResetPosition() {
         //使用新系统重置位置
-        Vector3 v3 = new Vector3(trafficSystem.oldCarPosition.x, trafficSystem.oldCarPosition.y + 3f, trafficSystem.oldCarPosition.z);
-        userCar.transform.position = v3;
+        userCar.transform.position = new Vector3(trafficSystem.oldCarPosition.x, trafficSystem.oldCarPosition.y + 3f, trafficSystem.oldCarPosition.z);
         userCar.transform.eulerAngles = trafficSystem.oldCarAngle;
         userCar.speed = 0;
-        userCar.GetComponent<Rigidbody>().velocity = new Vector3(0f, 0f, 0f);
+        userCar.GetComponent<Rigidbody>().velocity = Vector3.zero;
     }
     void FreashLookTarget() {
         // When the arrow is pointing at other targets and none is left, it switches back to the
@@ -389,11 +388,11 @@ public class CarParkGameRule : MonoBehaviour {
     void DeadAndSetCameraFix() {
         // A fixed, empty object stands in for the wreck so that the camera stays put and no longer
         // follows the bus.
-        GameObject testmm = new GameObject();
-        testmm.transform.position = userCar.transform.position;
-        testmm.transform.eulerAngles = userCar.transform.eulerAngles;
+        GameObject fixedTarget = new GameObject();
+        fixedTarget.transform.position = userCar.transform.position;
+        fixedTarget.transform.eulerAngles = userCar.transform.eulerAngles;
 
-        followCamera.target = testmm.transform;
+        followCamera.target = fixedTarget.transform;
         followCamera.ChangeCameraByName("CarBack");
         followCamera.nowFollowData.useShake = false;
         ShowOutSideOver();
@@ -642,14 +641,14 @@ public class CarParkGameRule : MonoBehaviour {
     }
 
     public void ChangeBackCameraFar() {
-        uiCtrl.cameraButtons[3].GetComponent<TwoStateButton>().buttonName = "CarBack2";
+        uiCtrl.cameraButtons[3].buttonName = "CarBack2";
         if (followCamera.nowFollowData.name == "CarBack") {
             ChangeCameraByName(uiCtrl.cameraButtons[3].gameObject);
         }
     }
 
     public void ChangeBackCameraNear() {
-        uiCtrl.cameraButtons[3].GetComponent<TwoStateButton>().buttonName = "CarBack";
+        uiCtrl.cameraButtons[3].buttonName = "CarBack";
         if (followCamera.nowFollowData.name == "CarBack2") {
             ChangeCameraByName(uiCtrl.cameraButtons[3].gameObject);
         }
@@ -670,7 +669,7 @@ public class CarParkGameRule : MonoBehaviour {
     }
 
     private int bonue;
-    private int getnewstart;
+    private int newStarNum;
 
 
 
@@ -712,7 +711,7 @@ public class CarParkGameRule : MonoBehaviour {
         // Only stars beyond the best already recorded earn the star bonus. For example, with 1
         // star saved and 3 earned now, the bonus is 2 × money.
         if (starNum > Main.Sington().GetNowLevelData(Main.Sington().GetUserData().nowlevel).nowStars) {
-            getnewstart = starNum - Main.Sington().GetNowLevelData(Main.Sington().GetUserData().nowlevel).nowStars;
+            newStarNum = starNum - Main.Sington().GetNowLevelData(Main.Sington().GetUserData().nowlevel).nowStars;
             bonue = (starNum - Main.Sington().GetNowLevelData(Main.Sington().GetUserData().nowlevel).nowStars) * Main.Sington().GetNowLevelData(level).money;
             Main.Sington().GetNowLevelData(Main.Sington().GetUserData().nowlevel).nowStars = starNum;
         }
@@ -722,7 +721,7 @@ public class CarParkGameRule : MonoBehaviour {
 
         uiCtrl.SetWinInfo(bonue                                                                         //bonuscout,
             , (int)time * Main.Sington().GetNowLevelData(level).exmoney                                 //timecoutpunt,
-            , "x" + getnewstart + ",x" + Main.Sington().GetNowLevelData(level).money                    //starinfopunt,
+            , "x" + newStarNum + ",x" + Main.Sington().GetNowLevelData(level).money                     //starinfopunt,
             , "x" + (int)time + ",x" + Main.Sington().GetNowLevelData(level).exmoney                    //timeinfopunt
             , busRoadInfo.totalMissionPeopleCount * peopleRewardOnePeople);                              //targetcout
         // The coins paid are the star bonus, plus whole seconds left × exmoney, plus passengers ×
@@ -755,13 +754,13 @@ public class CarParkGameRule : MonoBehaviour {
     public Text RewordText;
     public void SuccessGetAdditionRewoard(GameObject rewardButton) {
         if (rewardButton != null) {
-            rewardButton.gameObject.SetActive(false);
+            rewardButton.SetActive(false);
         }
         GetVideoRew(bonusReward);
         uiCtrl.SetWinInfo(bonue                                                                             //bonuscout,
-            , (int)time * Main.Sington().GetNowLevelData(level).exmoney * 1                                 //timecoutpunt,
-            , "x" + getnewstart + ",x" + Main.Sington().GetNowLevelData(level).money                        //starinfopunt,
-            , "x" + (int)time + ",x" + Main.Sington().GetNowLevelData(level).exmoney*1 //timeinfopunt
+            , (int)time * Main.Sington().GetNowLevelData(level).exmoney                                     //timecoutpunt,
+            , "x" + newStarNum + ",x" + Main.Sington().GetNowLevelData(level).money                         //starinfopunt,
+            , "x" + (int)time + ",x" + Main.Sington().GetNowLevelData(level).exmoney //timeinfopunt
             , busRoadInfo.totalMissionPeopleCount * peopleRewardOnePeople * 2);                              //targetcout
         uiCtrl.SetGoodInfo(busRoadInfo.totalMissionPeopleCount * peopleRewardOnePeople * 2
             , "x" + busRoadInfo.totalMissionPeopleCount.ToString() + ",x" + peopleRewardOnePeople * 2);
@@ -830,7 +829,7 @@ public class CarParkGameRule : MonoBehaviour {
         userCar.GetComponent<Rigidbody>().velocity = Vector3.zero;
         userCar.canControl = false;
         uiCtrl.rewardmoney.text = getNum * 100 + "";
-        uiCtrl.guideNum.text = "x" + getNum + "";
+        uiCtrl.guideNum.text = "x" + getNum;
         uiCtrl.guidePrice.text = "x100";
         SDKManager.Instance().ShowInterstitialAds(SDKManager.InterstitialAdsType.InterstitialAd);
         uiCtrl.OpenResult();
@@ -883,12 +882,7 @@ public class CarParkGameRule : MonoBehaviour {
         DOTween.Kill("ToggleSkipButton", false);
         if (uiCtrl.skipWalkingAnimationButton != null) {
             Debug.Log("ToggleSkipButton " + flag + " --> Time " + Time.time);
-            if (flag == false) {
-                uiCtrl.skipWalkingAnimationButton.gameObject.SetActive(flag);
-            }
-            else {
-                uiCtrl.skipWalkingAnimationButton.gameObject.SetActive(flag);
-            }
+            uiCtrl.skipWalkingAnimationButton.gameObject.SetActive(flag);
         }
     }
     /// <summary>
@@ -915,7 +909,7 @@ public class CarParkGameRule : MonoBehaviour {
             }
             userCar.canControl = value;
             if (controlRoot != null) {
-                controlRoot.gameObject.SetActive((value));
+                controlRoot.SetActive(value);
                 if (dpadAxis.Count == 0) {
                     dpadAxis.AddRange(controlRoot.GetComponentsInChildren<CnControls.DpadAxis>(true));
                 }
@@ -1006,7 +1000,7 @@ public class CarParkGameRule : MonoBehaviour {
     public void GoTarget(GameObject target) {
         ClearExtraPoint();
         trafficNavitation.mapNavigationPathConfigure.map = minimap;
-        trafficNavitation.AddNavigation(userCar.gameObject.transform, target.transform, NavigationOption.Map);
+        trafficNavitation.AddNavigation(userCar.transform, target.transform, NavigationOption.Map);
     }
 
     public Button screenShootButton;
@@ -1034,12 +1028,12 @@ public class CarParkGameRule : MonoBehaviour {
         if (trafficNavitation.targetNavigationList.Count == 0)
             return;
         for (int i = 0; i < trafficNavitation.targetNavigationList[0].mapNavigation.straightItems.Count; i++) {
-            if (trafficNavitation.targetNavigationList[0].mapNavigation.straightItems[i].gameObject != null)
-                trafficNavitation.targetNavigationList[0].mapNavigation.straightItems[i].gameObject.SetActive(false);
+            if (trafficNavitation.targetNavigationList[0].mapNavigation.straightItems[i] != null)
+                trafficNavitation.targetNavigationList[0].mapNavigation.straightItems[i].SetActive(false);
         }
         for (int i = 0; i < trafficNavitation.targetNavigationList[0].mapNavigation.dotItems.Count; i++) {
-            if (trafficNavitation.targetNavigationList[0].mapNavigation.dotItems[i].gameObject != null)
-                trafficNavitation.targetNavigationList[0].mapNavigation.dotItems[i].gameObject.SetActive(false);
+            if (trafficNavitation.targetNavigationList[0].mapNavigation.dotItems[i] != null)
+                trafficNavitation.targetNavigationList[0].mapNavigation.dotItems[i].SetActive(false);
         }
         trafficNavitation.targetNavigationList.Clear();
         Debug.Log("clear---->");

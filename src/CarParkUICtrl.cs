@@ -121,13 +121,13 @@ public class CarParkUICtrl : MonoBehaviour
 
         stopCar();
         HideGameUI();
-        sceneSelectPanel.transform.gameObject.SetActive (true);
+        sceneSelectPanel.gameObject.SetActive (true);
 		// 玩家角色处于等车状态是，将关卡选择面板放置在公交站场景中
-		sceneSelectPanel.transform.parent = ((BusMissionItem)BusMissionManage.single.nextMission).inSceneUIPosition;
+		sceneSelectPanel.parent = ((BusMissionItem)BusMissionManage.single.nextMission).inSceneUIPosition;
 
 		// The panel is zeroed after reparenting so it sits exactly on the stop's UI anchor.
-		sceneSelectPanel.transform.localPosition = Vector3.zero;
-		sceneSelectPanel.transform.localRotation = Quaternion.Euler (Vector3.zero);
+		sceneSelectPanel.localPosition = Vector3.zero;
+		sceneSelectPanel.localRotation = Quaternion.identity;
 
 		gameRule.followCamera.target = sceneSelectPanel;
 		gameRule.followCamera.ChangeCameraByName ("UiCamera",true);
@@ -139,7 +139,7 @@ public class CarParkUICtrl : MonoBehaviour
     /// </summary>
     public void changeCameraToCar()
     {
-        sceneSelectPanel.transform.gameObject.SetActive(false);
+        sceneSelectPanel.gameObject.SetActive(false);
         gameRule.followCamera.target = gameRule.userCar.transform;
         gameRule.followCamera.ChangeCameraByName(gameRule.cameraList[0], true);
     }
@@ -347,7 +347,7 @@ public class CarParkUICtrl : MonoBehaviour
     }
     public void SetGoodInfo(int goodNumber_, string goodInfo_)
     {
-        goodsBonus.text = string.Empty + goodNumber_.ToString();
+        goodsBonus.text = goodNumber_.ToString();
         string[] goodinfo = goodInfo_.Split(',');
         goodInfo.text = goodinfo[0];
         // The second part goes to a Text under the first child of goodInfo.
@@ -387,8 +387,7 @@ public class CarParkUICtrl : MonoBehaviour
 
         // The fill ratio is the remaining time over the maximum; a maxTime of 0 gives a non-finite
         // value.
-        float lastT = (gameRule.time / gameRule.maxTime);
-        gameRule.timeFill.ChangeValue(lastT);
+        gameRule.timeFill.ChangeValue(gameRule.time / gameRule.maxTime);
         if (CarParkGameRule.single.busRoadInfo != null)
             passenge.text = CarParkGameRule.single.busRoadInfo.PeopleInfoStr;
 
@@ -447,7 +446,7 @@ public class CarParkUICtrl : MonoBehaviour
         // 0.
         if (Main.Sington().GetUserData().money >= unlockPrice && PlayerPrefs.GetInt("canunlock") == 0)
         {
-            var prefabsObj = Instantiate(freeTipsPrefabs);
+            Instantiate(freeTipsPrefabs);
         }
     }
     public void ToggleButton(GameObject button, bool flag){

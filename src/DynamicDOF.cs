@@ -20,18 +20,18 @@ public class DynamicDOF : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        Ray scanningRay = new Ray(origin.transform.position, origin.transform.forward);
-        RaycastHit targetPos = new RaycastHit();
+        Ray scanningRay = new Ray(origin.position, origin.forward);
+        RaycastHit targetPos;
 
         if (Physics.Raycast(scanningRay, out targetPos, Mathf.Infinity))
         {
             // Debug rays appear only in the Scene view, and this one is one unit long.
-            Debug.DrawRay(origin.transform.position, origin.transform.forward, Color.cyan);
+            Debug.DrawRay(origin.position, origin.forward, Color.cyan);
             target.transform.position = targetPos.point;
         }
         else
         {
-            Debug.DrawRay(origin.transform.position, origin.transform.forward, Color.cyan);
+            Debug.DrawRay(origin.position, origin.forward, Color.cyan);
         }
     }
 }

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using EnhancedUI.EnhancedScroller;
 using DG.Tweening;
 using UnityEngine.UI;
-using DarkTonic.MasterAudio;
 using eeGames.Widget;
 using UnityEngine.Events;
 
@@ -132,7 +131,7 @@ public class Garage : SDKComponent
             // leaves it at 0 and the tip can appear on a later visit.
             if (PlayerPrefs.GetInt("ShowGarageTip1", 0) < 1)
             {
-                if (FirstPurchaseSingleton.instance.CheckButtonState() == true
+                if (FirstPurchaseSingleton.instance.CheckButtonState()
                 && !DailyBonusControl.TodayIsFirstEnterGame())
                 {
                     // Not shown on the day's first entry, when the daily window opens at 2 seconds
@@ -156,9 +155,9 @@ public class Garage : SDKComponent
     {
         // Shows the tip only when no widget is on the stack, so it never covers another open
         // panel.
-        if (eeGames.Widget.WidgetManager.Instance.nowStackSize == 0)
+        if (WidgetManager.Instance.nowStackSize == 0)
         {
-            GameObject o = (GameObject)Instantiate(Resources.Load("Garege_Tip1"));
+            Instantiate(Resources.Load("Garege_Tip1"));
             PlayerPrefs.SetInt("ShowGarageTip1", PlayerPrefs.GetInt("ShowGarageTip1", 0) + 1);
         }
     }
@@ -486,10 +485,10 @@ public class Garage : SDKComponent
         //model
         for (int i = 0; i < carShows.Count; i++)
         {
-            carShows[i].gameObject.SetActive(false);
+            carShows[i].SetActive(false);
         }
 
-        carShows[nowCar].gameObject.SetActive(true);
+        carShows[nowCar].SetActive(true);
 
         //lock
         if (cars[nowCar].isunlcok)

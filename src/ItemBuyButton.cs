@@ -139,7 +139,7 @@ public class ItemBuyButton : MonoBehaviour {
         button.color = c;
         carlock.gameObject.SetActive(true);
 
-        needmoney.text = string.Empty + data .money;
+        needmoney.text = string.Empty + data.money;
     }
 
     void SetUnLock()

@@ -37,7 +37,7 @@ public class MoreGameAnimation : MonoBehaviour {
 				
 				isPlaying = true;
 				
-				yoAnimation.PlayOnce(new UnityEngine.Events.UnityAction (EndPlayAnimation),true);
+				yoAnimation.PlayOnce(EndPlayAnimation,true);
 			
 			}
 		}

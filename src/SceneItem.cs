@@ -125,13 +125,11 @@ public class SceneItem : MonoBehaviour {
     public Vector3 oldCarPosition()
     {
 		// Missing keys read as 0, so a map with no saved car yields the zero vector.
-		Vector3 _tempPos = new Vector3 (PlayerPrefs.GetFloat (carPosition_X+sceneName), PlayerPrefs.GetFloat (carPosition_Y+sceneName), PlayerPrefs.GetFloat (carPosition_Z+sceneName));
-        return _tempPos;
+		return new Vector3 (PlayerPrefs.GetFloat (carPosition_X+sceneName), PlayerPrefs.GetFloat (carPosition_Y+sceneName), PlayerPrefs.GetFloat (carPosition_Z+sceneName));
     }
 	
 	public Vector3 oldCarAngle()
     {
-		Vector3 _tempAngle = new Vector3 (PlayerPrefs.GetFloat (carAngle_X+sceneName), PlayerPrefs.GetFloat (carAngle_Y+sceneName), PlayerPrefs.GetFloat (carAngle_Z+sceneName));
-        return _tempAngle;
+		return new Vector3 (PlayerPrefs.GetFloat (carAngle_X+sceneName), PlayerPrefs.GetFloat (carAngle_Y+sceneName), PlayerPrefs.GetFloat (carAngle_Z+sceneName));
     }
 }

@@ -35,6 +35,6 @@ public class Shouna : MonoBehaviour
     public void AddInfo()
     {
         // Resources -> InfoContactプレハブを取得（データ）
-        var info = (GameObject)Instantiate(Resources.Load("InfoContact"));
+        Instantiate(Resources.Load("InfoContact"));
     }
 }

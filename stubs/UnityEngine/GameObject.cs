@@ -10,7 +10,6 @@ public sealed class GameObject : Object
 	internal bool active = true, prefab, keep;
 	public string tag { get; set; } = "Untagged";
 	public Transform transform { get; private set; }
-	public GameObject gameObject => this;
 
 	public GameObject(string name = "New Game Object", params Type[] components)
 	{
