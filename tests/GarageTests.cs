@@ -5,7 +5,7 @@ using GameDataEditor;
 using UnityEngine;
 using Xunit;
 
-// The Garage's jobs (issue 3), each driven through the example's commands.
+// The Garage's jobs, each driven through the example's commands.
 public class GarageTests
 {
 	static Garage G => Garage.garage;

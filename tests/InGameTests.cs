@@ -8,7 +8,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Issue 5: the round in "ingame 3"; level N: Stop1..StopN board, Stop<N+1> drops off; free mode: Pick1..3.
+// The round in "ingame 3"; level N: Stop1..StopN board, Stop<N+1> drops off; free mode: Pick1..3.
 public class InGameTests
 {
 	static CarParkGameRule R => CarParkGameRule.single;

@@ -3,7 +3,7 @@ using GameDataEditor;
 using UnityEngine;
 using Xunit;
 
-// Issue 6: the sandbox bus-stop missions, played from the Garage (scene1 stops: Harbour, Market, Museum, Park).
+// The sandbox bus-stop missions, played from the Garage (scene1 stops: Harbour, Market, Museum, Park).
 public class SandboxTests
 {
     static string[] enter = { "click PlayButton", "click SandBoxMode", "click MapPlay", "wait 2.5" };

@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// Issue 4's jobs, and rules they rest on.
+// Map and level selection, control choice, help and the small effects, and rules they rest on.
 public class SelectionTests
 {
 	static GameObject F(string n) => GameObject.Find(n);
