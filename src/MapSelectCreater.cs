@@ -29,7 +29,7 @@ public class MapSelectCreater : MonoBehaviour
         List<MissionItem> missions = BusMissionManage.single.missions;
         for (int i = 0; i < missions.Count; i++)
         {
-            GameObject node = (GameObject)Instantiate(nodePrefab);
+            GameObject node = Instantiate(nodePrefab);
             node.name = "MapNode" + i;
             node.transform.SetParent(mapContent, false);
             node.SetActive(true);

@@ -48,7 +48,7 @@ public class MissionItem : MonoBehaviour
     // An active copy of the prefab under parent; in world space or at the prefab's local pose.
     public GameObject CopyObj(GameObject prefab, Transform parent, bool worldSpace)
     {
-        GameObject copy = (GameObject)Instantiate(prefab, prefab.transform.position, prefab.transform.rotation);
+        GameObject copy = Instantiate(prefab, prefab.transform.position, prefab.transform.rotation);
         copy.transform.SetParent(parent, worldSpace);
         if (!worldSpace)
         {

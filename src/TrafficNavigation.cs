@@ -47,7 +47,7 @@ public class TrafficNavigation : MonoBehaviour
     GameObject Item(GameObject prefab, Vector3 a, Vector3 b)
     {
         Vector2 pa = mapNavigationPathConfigure.map.MapPoint(a), d = mapNavigationPathConfigure.map.MapPoint(b) - pa;
-        GameObject item = (GameObject)Instantiate(prefab);
+        GameObject item = Instantiate(prefab);
         RectTransform t = (RectTransform)item.transform;
         t.SetParent(prefab.transform.parent, false);
         t.anchoredPosition = pa + d * 0.5f;
